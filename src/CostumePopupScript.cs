@@ -67,7 +67,7 @@ public class CostumePopupScript : MonoBehaviour
 	
 	public void OnNoButton()
 	{
-		
+		gameObject.SetActive(false);
 	}
 	
 	#endregion

@@ -16,6 +16,6 @@ public class SpawnScript : MonoBehaviour {
 	/// </summary>
 	public GameObject Spawn() {
 		Transform obj = GamePoolScript.Pool.Spawn(prefab, transform.position, Quaternion.identity);
-		return (obj != null) ? transform.gameObject : null;
+		return (obj != null) ? obj.gameObject : null;
 	}
 }
