@@ -37,6 +37,25 @@ public sealed class Session : IDisposable {
 	}
 
 	/// <summary>
+	/// Runs a direct call into the game and returns what it logged.
+	/// </summary>
+	public string Call(Action action) {
+		int start = log.GetStringBuilder().Length;
+		action();
+		return log.ToString().Substring(start);
+	}
+
+	/// <summary>
+	/// Waits a tenth of a second at a time until done says so, at most seconds long.
+	/// </summary>
+	public string Until(Func<bool> done, float seconds = 10f) {
+		string logged = "";
+		for (float t = 0f; t < seconds && !done(); t += 0.1f) logged += Do("wait 0.1");
+		Assert.True(done());
+		return logged;
+	}
+
+	/// <summary>
 	/// From the logo through the main menu into the play scene.
 	/// </summary>
 	public string ToPlay() {
