@@ -38,7 +38,7 @@ namespace UnityEngine {
 		/// root named "X(Clone)" whose Awake and OnEnable run at once.
 		/// </summary>
 		public static Object Instantiate(Object original) {
-			GameObject source = original as GameObject ?? ((Component)original).gameObject;
+			GameObject source = (GameObject)original;
 			Dictionary<Object, Object> map = new Dictionary<Object, Object>();
 			GameObject copy = CopyTree(source, null, map);
 			copy.name = source.name + "(Clone)";
@@ -49,7 +49,7 @@ namespace UnityEngine {
 					foreach (FieldInfo field in CopiedFields(pair.Key.GetType()))
 						field.SetValue(pair.Value, Remap(field.GetValue(pair.Key), map));
 			Engine.WakeNow(copy);
-			return original is GameObject ? copy : map[original];
+			return copy;
 		}
 
 		public static void Destroy(Object obj) {
@@ -93,24 +93,12 @@ namespace UnityEngine {
 					yield return field;
 		}
 
+		/// <summary>
+		/// A reference into the copied hierarchy becomes one to the copy; others stay.
+		/// </summary>
 		private static object Remap(object value, Dictionary<Object, Object> map) {
-			if (value is Object) {
-				Object mapped;
-				return map.TryGetValue((Object)value, out mapped) ? mapped : value;
-			}
-			if (value is Array) {
-				Array array = (Array)((Array)value).Clone();
-				for (int i = 0; i < array.Length; i++)
-					array.SetValue(Remap(array.GetValue(i), map), i);
-				return array;
-			}
-			if (value != null && value.GetType().Assembly == typeof(Object).Assembly && value.GetType().IsDefined(typeof(SerializableAttribute), false)) {
-				object copy = value.GetType().IsValueType ? value : Activator.CreateInstance(value.GetType());
-				foreach (FieldInfo field in value.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
-					field.SetValue(copy, Remap(field.GetValue(value), map));
-				return copy;
-			}
-			return value;
+			Object mapped;
+			return value is Object && map.TryGetValue((Object)value, out mapped) ? mapped : value;
 		}
 	}
 
