@@ -30,7 +30,8 @@ namespace Example {
 		}
 
 		/// <summary>
-		/// wait S | send OBJECT METHOD [ARG] | key escape | tilt X | axis NAME V | drag OBJECT DX | look
+		/// wait S | send OBJECT METHOD [ARG] | key escape | tilt X | axis NAME V | drag OBJECT DX | net on|off
+		/// | look
 		/// </summary>
 		public static void Execute(string line) {
 			string[] words = line.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
@@ -42,6 +43,7 @@ namespace Example {
 			case "tilt": Input.acceleration = new Vector3(Number(words[1]), 0f, 0f); break;
 			case "axis": Input.SetAxis(words[1], Number(words[2])); break;
 			case "drag": Find(words[1], o => o.GetComponent<UIScrollView>().Drag(Number(words[2]))); break;
+			case "net": Engine.Offline = words[1] == "off"; break;
 			case "look": foreach (GameObject root in Engine.Roots) Print(root.transform, ""); break;
 			default: Console.WriteLine("unknown command: " + line); break;
 			}

@@ -160,12 +160,13 @@ public class AdMobManager : SingletonObject<AdMobManager>, ISingletonUnit {
 	
 	/// <summary>
 	/// True only once the cooldown has passed and a bonus ad is loaded. If there is no ad object,
-	/// it starts creating one and returns false.
+	/// it starts creating one, and after a failed load it loads again; both return false.
 	/// </summary>
 	public bool IsReadyBonus() {
 		if (GamePlatform.IsValidPlatform()) {
 			if (bonusTimer.IsReady()) {
 				if (bonus.IsValid()) {
+					if (bonus.state == AdState.None) LoadBonusAd();
 					 return (bonus.state == AdState.Loaded);
 				} else {
 					if (CreateBonusAd()) LoadBonusAd();

@@ -80,14 +80,16 @@ public class GameCenterManager : SingletonObject<GameCenterManager>, ISingletonU
 
 	/// <summary>
 	/// The best score is kept and saved locally even when offline. BestScore, not the given score,
-	/// is sent. It is sent when it is a new best or when no earlier report has succeeded (SyncScore
-	/// false).
+	/// is sent. It is sent when it is a new best or when no report of the best has succeeded yet
+	/// (SyncScore false).
 	/// </summary>
 	public void ReportScore(int score)
 	{
 		bool isOverthrow = false;
 		if (SingletonObject<PlayerData>.Instance.UpdateBestScore(score))
 		{
+			// A new best is not on the leaderboard until its report succeeds.
+			SingletonObject<PlayerData>.Instance.SyncScore = false;
 			SingletonObject<PlayerData>.Instance.Save();
 			isOverthrow = true;
 		}

@@ -291,6 +291,12 @@ public class PlayTests {
 			Assert.Equal("59", Session.Text("BonusTimeLabel"));
 			Assert.Equal(5, PlayerData.Instance.HeartCount);
 		}
+		using (Session s = new Session()) {
+			s.Do("net off", "wait 0.1", "net on");
+			s.ToPlay();
+			s.Do("send GamePlay OnGetMoreButton", "wait 0.1");
+			Assert.Contains("InterstitialAd android-bonus shown", s.Do("send GamePlay OnGetMoreButton"));
+		}
 	}
 
 	[Fact]

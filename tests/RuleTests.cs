@@ -91,6 +91,10 @@ public class RuleTests {
 			Assert.Equal("", s.Call(() => center.ReportScore(3)));
 			PlayerData.Instance.SyncScore = false;
 			Assert.Contains("score reported: 5", s.Call(() => center.ReportScore(4)));
+			s.Do("net off");
+			Assert.Contains("score report failed: 8", s.Call(() => center.ReportScore(8)));
+			s.Do("net on");
+			Assert.Contains("score reported: 8", s.Call(() => center.ReportScore(6)));
 		}
 		using (Session s = new Session("LinuxPlayer")) {
 			s.Do("wait 1.2");

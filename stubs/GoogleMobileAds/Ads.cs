@@ -1,6 +1,7 @@
 // Stand-in for the Google Mobile Ads plug-in: a plain ad service, not rebuilt. A load with a
-// non-empty unit id raises AdLoaded on the next frame, an empty one AdFailedToLoad; a shown
-// interstitial is closed (AdClosed) on the next frame. Every step is logged.
+// non-empty unit id raises AdLoaded on the next frame, an empty one or one while the host is
+// offline AdFailedToLoad; a shown interstitial is closed (AdClosed) on the next frame. Every step
+// is logged.
 using System;
 using UnityEngine;
 
@@ -35,9 +36,9 @@ namespace GoogleMobileAds.Api {
 
 		public void LoadAd(AdRequest request) {
 			Engine.Later(() => {
-				if (string.IsNullOrEmpty(unitId)) {
+				if (string.IsNullOrEmpty(unitId) || Engine.Offline) {
 					Log("failed to load");
-					if (AdFailedToLoad != null) AdFailedToLoad(this, new AdFailedToLoadEventArgs { Message = "no unit id" });
+					if (AdFailedToLoad != null) AdFailedToLoad(this, new AdFailedToLoadEventArgs { Message = Engine.Offline ? "offline" : "no unit id" });
 				} else {
 					Log("loaded");
 					if (AdLoaded != null) AdLoaded(this, EventArgs.Empty);

@@ -34,6 +34,11 @@ namespace UnityEngine {
 		public static bool Quit { get; internal set; }
 
 		/// <summary>
+		/// Set by the host: while true, the ad and leaderboard stand-ins fail their loads and reports.
+		/// </summary>
+		public static bool Offline;
+
+		/// <summary>
 		/// The root objects of the scene, kept ones included, in creation order.
 		/// </summary>
 		public static IEnumerable<GameObject> Roots {
@@ -46,7 +51,7 @@ namespace UnityEngine {
 		public static void Reset() {
 			foreach (GameObject o in objects.ToArray()) Unload(o);
 			routines.Clear(); timers.Clear(); nextFrame.Clear(); touching.Clear(); doomed.Clear();
-			pendingLevel = null; Quit = false; frameCount = 0;
+			pendingLevel = null; Quit = false; Offline = false; frameCount = 0;
 			Time.time = 0f;
 			Social.localUser = new LocalUser();
 			Input.Clear();

@@ -1,5 +1,6 @@
 // Stand-ins for Unity's PlayerPrefs (kept in one text file) and Social (a plain sign-in and
-// leaderboard service: sign-in succeeds, a report succeeds; both are logged).
+// leaderboard service: sign-in succeeds, a report succeeds unless the host is offline; both are
+// logged).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -77,8 +78,8 @@ namespace UnityEngine {
 		public static LocalUser localUser { get; internal set; } = new LocalUser();
 
 		public static void ReportScore(long score, string board, Action<bool> callback) {
-			Debug.Log("score reported: " + score + " to " + board);
-			callback(true);
+			Debug.Log((Engine.Offline ? "score report failed: " : "score reported: ") + score + " to " + board);
+			callback(!Engine.Offline);
 		}
 
 		public static void ShowLeaderboardUI() {
