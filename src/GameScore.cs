@@ -38,11 +38,10 @@ public class GameScore : MonoBehaviour
 	/// </summary>
 	void Update() 
 	{
-		int maxValue = int.MaxValue;
-		if (score < maxValue)
+		if (score < int.MaxValue)
 		{
 			float distance = Mathf.Abs(target.position.y / factor);
-			if (distance < maxValue)
+			if (distance < int.MaxValue)
 			{
 				// The label is rewritten only when the whole number changes, in either direction.
 				if ((int)distance != score)
@@ -52,7 +51,7 @@ public class GameScore : MonoBehaviour
 			}
 			else
 			{
-				Value = maxValue;
+				Value = int.MaxValue;
 			}
 		}
 	}

@@ -48,8 +48,7 @@ public class HeartScore : MonoBehaviour
 	/// </summary>
 	public void Add(int value)
 	{
-		int maxValue = int.MaxValue;
-		if (total < maxValue)
+		if (total < int.MaxValue)
 		{
 			if (tweener != null)
 			{
@@ -57,9 +56,9 @@ public class HeartScore : MonoBehaviour
 				tweener.PlayForward();
 			}
 			
-			if (value > maxValue - total)
+			if (value > int.MaxValue - total)
 			{
-				value = maxValue - total;
+				value = int.MaxValue - total;
 			}
 			
 			Total += value;

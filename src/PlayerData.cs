@@ -82,12 +82,11 @@ public class PlayerData : SingletonObject<PlayerData>, ISingletonUnit
 
 	public void AddHeart(int value)
 	{
-		int maxValue = int.MaxValue;
-		if (heartCount < maxValue)
+		if (heartCount < int.MaxValue)
 		{
 			// Comparing MaxValue - value avoids overflowing heartCount + value. For example,
 			// heartCount = MaxValue - 5 with value 10 gives MaxValue.
-			HeartCount = maxValue - value > heartCount ? heartCount + value : maxValue;
+			HeartCount = int.MaxValue - value > heartCount ? heartCount + value : int.MaxValue;
 		}
 	}
 	
