@@ -85,18 +85,18 @@ public class GameCenterManager : SingletonObject<GameCenterManager>, ISingletonU
 	/// </summary>
 	public void ReportScore(int score)
 	{
-		bool isOverthrow = false;
+		bool isNewBest = false;
 		if (SingletonObject<PlayerData>.Instance.UpdateBestScore(score))
 		{
 			// A new best is not on the leaderboard until its report succeeds.
 			SingletonObject<PlayerData>.Instance.SyncScore = false;
 			SingletonObject<PlayerData>.Instance.Save();
-			isOverthrow = true;
+			isNewBest = true;
 		}
 		
 		if (GamePlatform.IsValidPlatform() && IsConnected())
 		{
-			if (isOverthrow || !SingletonObject<PlayerData>.Instance.SyncScore)
+			if (isNewBest || !SingletonObject<PlayerData>.Instance.SyncScore)
 			{
 				Social.ReportScore(SingletonObject<PlayerData>.Instance.BestScore, 
 				                   GetLeaderboardID(), ReportScoreCallback);

@@ -49,8 +49,8 @@ public class WidgetOffsetOrder : MonoBehaviour
 	/// </summary>
 	private float GetDistance()
 	{
-		int min = GetComponent<UIWidget>().width;
-		int dist = (int)((min / 2) + (min * 0.17f));
+		int width = GetComponent<UIWidget>().width;
+		int dist = (int)((width / 2) + (width * 0.17f));
 		
 		if (target.pivot == UIWidget.Pivot.Left)
 		{
