@@ -29,7 +29,7 @@ public class PlayerData : SingletonObject<PlayerData>, ISingletonUnit
 	
 	#endregion
 	
-	#region ISingletonObject
+	#region ISingletonUnit
 	
 	public void Initialize()
 	{
@@ -46,7 +46,6 @@ public class PlayerData : SingletonObject<PlayerData>, ISingletonUnit
 		
 		adCount = PlayerPrefs.GetInt(StringKey.AdCount, 0);
 		
-		// In case of all poster has a missing key data
 		if (costumeCount == 0)
 		{
 			SetCostumeData();

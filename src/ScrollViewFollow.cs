@@ -49,7 +49,7 @@ public class ScrollViewFollow : MonoBehaviour
 	
 	#endregion
 	
-	#region Public Methos
+	#region Public Methods
 	
 	#endregion
 	
@@ -63,8 +63,8 @@ public class ScrollViewFollow : MonoBehaviour
 	{
 		float z = position.z;
 		
-		position = uiCamera.WorldToViewportPoint(position);		// coord veiwport	
-		position = Camera.main.ViewportToWorldPoint(position);	// coord in world worldpoint
+		position = uiCamera.WorldToViewportPoint(position);		// to viewport
+		position = Camera.main.ViewportToWorldPoint(position);	// to main camera world
 		
 		position.z = z;
 		return position;

@@ -48,7 +48,6 @@ public class InstanceTable {
 public class SmartPool : MonoBehaviour {
 	private Dictionary<GameObject, InstanceTable> tablePool;
 	
-	//table-2 : instance(table-1)
 	private Dictionary<GameObject, InstanceTable> spawnPool;
 	
 	private void Start() {

@@ -36,7 +36,7 @@ public class WidgetOffsetOrder : MonoBehaviour
 	
 	#endregion
 	
-	#region Public Methos
+	#region Public Methods
 	
 	#endregion
 	
